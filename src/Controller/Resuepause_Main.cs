@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Resuepause_Main : MonoBehaviour {
+	private LoadAsync la;
+	// Use this for initialization
+	void Start () {
+		la = GameObject.Find ("Player").GetComponent<LoadAsync> ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnClick()
+	{
+		GameObject.Find ("Index").GetComponent<LevelIndex> ().levelIndex = 0;
+		Application.LoadLevel ("LoadAssyncLevel");
+	}
+}

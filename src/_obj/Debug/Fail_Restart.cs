@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Fail_Restart : MonoBehaviour {
+
+    LoadAsync la;
+    // Use this for initialization
+    void Start()
+    {
+        la = GameObject.Find("Player").GetComponent<LoadAsync>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    void OnClick()
+    {
+        GameObject.Find("Index").GetComponent<LevelIndex>().levelIndex = Application.loadedLevel;
+        Application.LoadLevel("LoadAssyncLevel");
+    }
+
+}
