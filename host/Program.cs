@@ -27,7 +27,7 @@ public static class Program
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.FirstOrDefault();
-        if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+        if (command == "wait" && words.Length == 2 && Number(words[1], out float seconds))
         {
             for (int frame = 0; frame < Math.Round(seconds / 0.02f) && !Engine.quit; frame++) Engine.Frame(0.02f);
         }
@@ -42,8 +42,7 @@ public static class Program
         {
             Engine.Key(key, words[2] == "down");
         }
-        else if (command == "touch" && words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-            && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+        else if (command == "touch" && words.Length == 3 && Number(words[1], out float x) && Number(words[2], out float y))
         {
             Engine.Touch(x, y);
         }
@@ -51,6 +50,8 @@ public static class Program
         else if (command == "look") Look();
         else Console.WriteLine(Help);
     }
+
+    static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
     static void Look()
     {

@@ -10,7 +10,8 @@ public class GameTests
 {
     const string ToMenu = "wait 2.1\n";
     const string ToLevels = "wait 5.6\nsend Play OnClick\nwait 0.1\n";
-    const string ToLevel1 = ToMenu + "touch 400 370\nrelease\nwait 0.02\ntouch 160 148\nrelease\nwait 0.04\n";
+    const string ToGrid = ToMenu + "touch 400 370\nrelease\nwait 0.02\n";
+    const string ToLevel1 = ToGrid + "touch 160 148\nrelease\nwait 0.04\n";
     readonly StringWriter output = new StringWriter();
 
     void Start(params (string key, int value)[] prefs)
@@ -30,6 +31,12 @@ public class GameTests
     {
         Get<Finish>("Trigger").timer = 0;
         Do("wait 0.04");
+    }
+
+    void Lose()
+    {
+        Get<Finish>("Trigger").timerLevel = 0;
+        Do("wait 0.02");
     }
 
     static GameObject Find(string name) => GameObject.Find(name);
@@ -93,7 +100,7 @@ public class GameTests
     public void ImguiMenuOpensItsGridAndLoadsOpenLevels_EscapeQuits()
     {
         Start(("current", 0));
-        Do(ToMenu + "touch 400 370\nrelease\nwait 0.02");
+        Do(ToGrid);
         Assert.True(Get<MainMenu>("Car").levels);
         Assert.True(Find("Car").transform.eulerAngles.y > 0);
         Do("touch 256 148\nrelease\nwait 0.04");
@@ -185,7 +192,7 @@ public class GameTests
     public void AWinFromLevelThreeLoadsAnInterstitialWhenRunCountIsAboveOne(int level, int runCount, bool loads)
     {
         Start(("current", 2), ("runCount", runCount), ("winCount", 0));
-        Do(ToMenu + $"touch 400 370\nrelease\nwait 0.02\ntouch {64 + 96 * level} 148\nrelease\nwait 0.04");
+        Do(ToGrid + $"touch {64 + 96 * level} 148\nrelease\nwait 0.04");
         Win();
         Assert.Equal(loads, output.ToString().Contains("[ads] interstitial loaded"));
     }
@@ -281,7 +288,7 @@ public class GameTests
         Do(ToLevels);
         Assert.Equal("Select_Level_Opened", ButtonSprite("Level3").spriteName);
         Start(("current", 17));
-        Do(ToMenu + "touch 400 370\nrelease\nwait 0.02\ntouch 640 340\nrelease\nwait 0.04");
+        Do(ToGrid + "touch 640 340\nrelease\nwait 0.04");
         Assert.Equal(18, Application.loadedLevel);
         Win();
         Do("send Win_NextLevel OnClick\nwait 1.6");
@@ -294,13 +301,13 @@ public class GameTests
     {
         Start(("current", 0));
         Do(ToLevel1);
-        Get<Finish>("Trigger").timerLevel = 0;
-        Do("wait 0.02\nsend Fail_Restart OnClick\nwait 1.6");
+        Lose();
+        Do("send Fail_Restart OnClick\nwait 1.6");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Null(Find("Fail"));
         Assert.Equal(1, Time.timeScale);
-        Get<Finish>("Trigger").timerLevel = 0;
-        Do("wait 0.02\nsend Fail_Main OnClick\nwait 3.7");
+        Lose();
+        Do("send Fail_Main OnClick\nwait 3.7");
         Assert.Equal(19, Application.loadedLevel);
     }
 
