@@ -21,10 +21,10 @@ public class Finish : MonoBehaviour {
     public Texture2D FrameBottom;
     public Texture2D bg2;
     public Texture2D pauseTexture;
-    GameObject cheking;
+    GameObject checking;
     GameObject checkTimer;
     UILabel levelTimer;
-    UILabel chekingTimer;
+    UILabel checkTimerLabel;
     public GameObject showWin;
     public GameObject showLose;
     public GameObject showPause;
@@ -32,8 +32,8 @@ public class Finish : MonoBehaviour {
     public bool fright;
     public bool bleft;
     public bool bright;
-    bool showBanner = true;
-    bool showInt = true;
+    bool loadInterstitial = true;
+    bool showWinPanel = true;
     bool showLoseInt = true;
     bool showWinInt = true;
     LoadAsync la;
@@ -41,7 +41,7 @@ public class Finish : MonoBehaviour {
     {
         Time.timeScale = 1;
         la = GameObject.Find("Player").GetComponent<LoadAsync>();
-        cheking = GameObject.Find("chekingTimer");
+        checking = GameObject.Find("chekingTimer");
         checkTimer = GameObject.Find("Timer");
         levelTimer = GameObject.Find("levelTimer").GetComponent<UILabel>();
         showWin = GameObject.Find("Win");
@@ -50,10 +50,9 @@ public class Finish : MonoBehaviour {
         showWin.SetActive(false);
         showLose.SetActive(false);
         showPause.SetActive(false);
-        showPause.SetActive(false);
-        chekingTimer = checkTimer.GetComponent<UILabel>();
-        chekingTimer.text = string.Empty;
-        cheking.SetActive(false);
+        checkTimerLabel = checkTimer.GetComponent<UILabel>();
+        checkTimerLabel.text = string.Empty;
+        checking.SetActive(false);
 	}
 	
 	// Update is called once per frame
@@ -67,7 +66,7 @@ public class Finish : MonoBehaviour {
         if ((timerLevel <= 0)&&(!lose))
         {
             Time.timeScale = 0;
-            cheking.SetActive(false);
+            checking.SetActive(false);
             showLose.SetActive(true);
             GameObject.Find("Sport Coupe").GetComponent<Wheel>().show = false;
             lose = true;
@@ -75,8 +74,8 @@ public class Finish : MonoBehaviour {
         if (pause || win || lose)
         {
             levelTimer.text = string.Empty;
-            chekingTimer.text = string.Empty;
-            cheking.SetActive(false);
+            checkTimerLabel.text = string.Empty;
+            checking.SetActive(false);
             checkTimer.SetActive(false);
             AdmobAd.Instance().ShowBannerAd();
         }
@@ -114,18 +113,18 @@ public class Finish : MonoBehaviour {
             }
             showWinInt = false;
         }
-        if (win && showBanner)
+        if (win && loadInterstitial)
         {
 
             if (Application.loadedLevel >= 3)
             {
 
-                int bann = PlayerPrefs.GetInt("runCount");
-                if (bann > 1)
+                int runCount = PlayerPrefs.GetInt("runCount");
+                if (runCount > 1)
                 {
                     AdmobAd.Instance().LoadInterstitialAd();
                 }
-                showBanner = false;
+                loadInterstitial = false;
             }
         }
         if ((!pause)&&(!win)&&(!lose))
@@ -135,8 +134,8 @@ public class Finish : MonoBehaviour {
         if (fleft && fright && bleft && bright)
         {
             timer -= Time.deltaTime;
-            cheking.SetActive(true);
-            chekingTimer.text = timer.ToString("0.00");
+            checking.SetActive(true);
+            checkTimerLabel.text = timer.ToString("0.00");
             show = true;
         }
         
@@ -144,10 +143,10 @@ public class Finish : MonoBehaviour {
         {
             GameObject.Find("Sport Coupe").GetComponent<Wheel>().show = false;
 
-            if (showInt)
+            if (showWinPanel)
             {
                 showWin.SetActive(true);
-                showInt = false;
+                showWinPanel = false;
             }
             
             
@@ -184,7 +183,7 @@ public class Finish : MonoBehaviour {
         {
             fleft = false;
             timer = 3;
-            cheking.SetActive(false);
+            checking.SetActive(false);
             show = false;
 
         }
@@ -192,21 +191,21 @@ public class Finish : MonoBehaviour {
         {
             fright = false;
             timer = 3;
-            cheking.SetActive(false);
+            checking.SetActive(false);
             show = false;
         }
         if (col.gameObject.name == "Coupe_Wheel_Rear_L")
         {
             bleft = false;
             timer = 3;
-            cheking.SetActive(false);
+            checking.SetActive(false);
             show = false;
         }
         if (col.gameObject.name == "Coupe_Wheel_Rear_R")
         {
             bright = false;
             timer = 3;
-            cheking.SetActive(false);
+            checking.SetActive(false);
             show = false;
         }
         
