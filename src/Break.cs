@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class Break : MonoBehaviour {
 
-    private CarParameters cr;
+    private CarParameters carParameters;
     public GameObject cam;
     public float speed;
 	void Start () {
-        cr = cam.GetComponent<CarParameters>();
+        carParameters = cam.GetComponent<CarParameters>();
 	}
 	
     void OnPress()
     {
         speed = -1;
-        cr.SetSpeed(speed);
+        carParameters.SetSpeed(speed);
     }
     void OnClick()
     {
         speed = 0;
-        cr.SetSpeed(speed);
+        carParameters.SetSpeed(speed);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class CameraSwitcher : MonoBehaviour {
 
     public GameObject[] cameras;
-    int camera;
+    int cameraIndex;
     public GameObject gui;
 
 	// Use this for initialization
@@ -18,14 +18,14 @@ public class CameraSwitcher : MonoBehaviour {
 
     void OnClick()
     {
-        camera += 1;
-        if (camera >= cameras.Length)
+        cameraIndex += 1;
+        if (cameraIndex >= cameras.Length)
         {
-            camera = 0;
+            cameraIndex = 0;
         }
         for (int i = 0; i < cameras.Length; i++)
         {
-            if (i == camera)
+            if (i == cameraIndex)
             {
                 cameras[i].SetActive(true);
             }

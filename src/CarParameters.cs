@@ -3,14 +3,14 @@ using UnityEngine;
 public class CarParameters : MonoBehaviour 
 {
 
-    private CarControl cr;
-    private Wheel wh;
+    private CarControl carControl;
+    private Wheel wheel;
     public bool debug = false;
-    private float speed;
+    private float steering;
 	void Start () 
     {
-        cr = gameObject.GetComponent<CarControl>();
-        wh = gameObject.GetComponent<Wheel>();
+        carControl = gameObject.GetComponent<CarControl>();
+        wheel = gameObject.GetComponent<Wheel>();
         AdmobAd.Instance().HideBannerAd();
 	}
 	
@@ -19,7 +19,7 @@ public class CarParameters : MonoBehaviour
     {
         if (!debug)
         {
-            cr.SetHor((-wh.wheelAngle * 0.005f));
+            carControl.SetHor(-wheel.wheelAngle * 0.005f);
         }
          
         else
@@ -27,31 +27,31 @@ public class CarParameters : MonoBehaviour
 
             if (Input.GetKey(KeyCode.A))
             {
-                if (speed > -1)
+                if (steering > -1)
                 {
-                    speed -= Time.deltaTime;
+                    steering -= Time.deltaTime;
                 }
-                cr.SetHor(speed);
+                carControl.SetHor(steering);
             }
             if (Input.GetKey(KeyCode.D))
             {
-                if (speed < 1)
+                if (steering < 1)
                 {
-                    speed += Time.deltaTime;
+                    steering += Time.deltaTime;
                 }
-                cr.SetHor(speed);
+                carControl.SetHor(steering);
             }
             if ((!Input.GetKey(KeyCode.A)) && (!Input.GetKey(KeyCode.D)))
             {
-                if (speed > 0)
+                if (steering > 0)
                 {
-                    speed -= Time.deltaTime * 2;
+                    steering -= Time.deltaTime * 2;
                 }
-                else if (speed < 0)
+                else if (steering < 0)
                 {
-                    speed += Time.deltaTime * 2;
+                    steering += Time.deltaTime * 2;
                 }
-                cr.SetHor(speed);
+                carControl.SetHor(steering);
             }
         }
             if (Input.GetKey(KeyCode.Escape))
@@ -78,9 +78,9 @@ public class CarParameters : MonoBehaviour
             }
         
 	}
-    public void SetSpeed(float veh)
+    public void SetSpeed(float speed)
     {
-        cr.SetVert(veh);
+        carControl.SetVert(speed);
     }
 
 }

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Gas : MonoBehaviour {
 
-    private CarParameters cr;
+    private CarParameters carParameters;
     public GameObject cam;
     public int speed;
 	void Start () {
-        cr = cam.GetComponent<CarParameters>();
+        carParameters = cam.GetComponent<CarParameters>();
 	}
 	
 	// Update is called once per frame
@@ -16,11 +16,11 @@ public class Gas : MonoBehaviour {
     void OnPress()
     {
         speed = 1;
-        cr.SetSpeed(speed);
+        carParameters.SetSpeed(speed);
     }
     void OnClick()
     {
         speed = 0;
-        cr.SetSpeed(speed);
+        carParameters.SetSpeed(speed);
     }
 }

@@ -50,16 +50,16 @@ public class MainMenu : MonoBehaviour {
         }
         if(levels)
         {
-            float leveColWidth = 0f;
+            float levelRowWidth = 0f;
             for (int i = 0; i < 6; i++)
             {
-                leveColWidth += Screen.height / 5;
+                levelRowWidth += Screen.height / 5;
             }
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), bg2);
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height / 6), FrameTop, ScaleMode.StretchToFill);
             GUI.DrawTexture(new Rect(0, Screen.height - Screen.height / 6, Screen.width, Screen.height / 6), FrameBottom, ScaleMode.StretchToFill);
             GUI.DrawTexture(new Rect(Screen.width / 2 - selectLevels.width / 6, 0, Screen.width / 3, Screen.height / 6), selectLevels);
-            int x = Screen.width / 2 - (int)leveColWidth / 2;
+            int x = Screen.width / 2 - (int)levelRowWidth / 2;
             int y = Screen.height / 3 - 60;
 
             int mod = 0;
@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour {
             {
                 if (mod == 6)
                 {
-                    x = Screen.width / 2 - (int)leveColWidth / 2;
+                    x = Screen.width / 2 - (int)levelRowWidth / 2;
                     y += Screen.height / 5;
                     mod = 0;
                 }

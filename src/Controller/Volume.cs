@@ -1,18 +1,18 @@
 using UnityEngine;
 
 public class Volume : MonoBehaviour {
-	bool vkl = true;
+	bool volumeOn = true;
 
 	// Use this for initialization
 	void Start () {
-		int tt = PlayerPrefs.GetInt ("Volume");
-				if (tt == 0) {
+		int volume = PlayerPrefs.GetInt ("Volume");
+				if (volume == 0) {
 						AudioListener.volume = 0;
-			vkl = false;
+			volumeOn = false;
 				}
-				if (tt == 1) {
+				if (volume == 1) {
 						AudioListener.volume = 1;
-			vkl = true;
+			volumeOn = true;
 				}
 	}
 	
@@ -22,8 +22,8 @@ public class Volume : MonoBehaviour {
 	
 	}
 	void OnClick(){
-		vkl = !vkl;
-		if (vkl) {
+		volumeOn = !volumeOn;
+		if (volumeOn) {
 						AudioListener.volume = 1;
 						PlayerPrefs.SetInt ("Volume", 1);
 				}
