@@ -9,9 +9,7 @@ public class MainMenu_Button : MonoBehaviour {
     {
         la = GameObject.Find("UI Root (2D)").GetComponent<LoadAsync>();
         int lvl = PlayerPrefs.GetInt("current");
-        int rc = PlayerPrefs.GetInt("runCount");
-      
-        PlayerPrefs.SetInt("runCount", rc + 1);
+        PlayerPrefs.SetInt("runCount", PlayerPrefs.GetInt("runCount") + 1);
         
         if (level <= lvl)
         {

@@ -12,8 +12,7 @@ public class SoundController : MonoBehaviour {
 		if (GameObject.FindGameObjectsWithTag ("Sounds").Length >= 2) {
 			Destroy (gameObject);
 		}
-		int tt = PlayerPrefs.GetInt ("Volume");
-		AudioListener.volume = tt;
+		AudioListener.volume = PlayerPrefs.GetInt ("Volume");
 	}
 	
 	// Update is called once per frame
